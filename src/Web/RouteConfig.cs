@@ -1,0 +1,14 @@
+using Microsoft.AspNet.FriendlyUrls;
+using System.Web.Routing;
+namespace EAStyleGuide
+{
+  public static class RouteConfig
+  {
+    public static void RegisterRoutes(RouteCollection routes)
+    {
+      var settings = new FriendlyUrlSettings();
+      settings.AutoRedirectMode = RedirectMode.Off;
+      routes.EnableFriendlyUrls(settings);
+    }
+  }
+}
