@@ -34,7 +34,7 @@ namespace EAStyleGuide
         mm.Body = GetMailBody(From, Msg, Phone, Name); ;
         mm.Priority = MailPriority.Normal;
         mm.IsBodyHtml = false;
-        SmtpClient smtp = new SmtpClient("mailrelay.example");
+        SmtpClient smtp = new SmtpClient(Environment.GetEnvironmentVariable("MAIL_RELAY") ?? "mailrelay.example");
         smtp.Credentials = new NetworkCredential();
 
         try

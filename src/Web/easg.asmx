@@ -1,0 +1,1 @@
+<%@ WebService Class="EAStyleGuide.easg" CodeBehind="Default.aspx.cs" %>
