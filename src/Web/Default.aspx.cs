@@ -22,11 +22,14 @@ namespace EAStyleGuide
       {
         mm.From = new MailAddress(From);
         List<string> tos = (To.Split(';')).Select(p => p.Trim()).ToList();
+        List<string> allowed = (Environment.GetEnvironmentVariable("MAIL_TO") ?? "").Split(';').Select(p => p.Trim()).ToList();
 
         foreach (var recip in tos)
         {
           if (string.IsNullOrEmpty(recip))
             continue;
+          if (!allowed.Contains(recip, StringComparer.OrdinalIgnoreCase))
+            throw new ArgumentException("Recipient not allowed: " + recip);
           mm.To.Add(new MailAddress(recip));
         }
 
@@ -43,12 +46,15 @@ namespace EAStyleGuide
         }
         catch (SmtpFailedRecipientsException)
         {
+          throw;
         }
         catch (SmtpException)
         {
+          throw;
         }
         catch (Exception)
         {
+          throw;
         }
       }
     }
