@@ -21,7 +21,7 @@ namespace EAStyleGuide
       using (MailMessage mm = new MailMessage())
       {
         mm.From = new MailAddress(From);
-        List<string> tos = (To.Split(';')).Select(p => p.Trim()).ToList();
+        List<string> tos = To.Split(';').Select(p => p.Trim()).ToList();
         List<string> allowed = (Environment.GetEnvironmentVariable("MAIL_TO") ?? "").Split(';').Select(p => p.Trim()).ToList();
 
         foreach (var recip in tos)
@@ -34,7 +34,7 @@ namespace EAStyleGuide
         }
 
         mm.Subject = Subject;
-        mm.Body = GetMailBody(From, Msg, Phone, Name); ;
+        mm.Body = GetMailBody(From, Msg, Phone, Name);
         mm.Priority = MailPriority.Normal;
         mm.IsBodyHtml = false;
         SmtpClient smtp = new SmtpClient(Environment.GetEnvironmentVariable("MAIL_RELAY") ?? "mailrelay.example");
