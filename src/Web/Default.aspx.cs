@@ -62,8 +62,7 @@ namespace EAStyleGuide
 
     public static String GetMailBody_HTML()
     {
-      String MessageBody = String.Empty;
-      return MessageBody;
+      return String.Empty;
     }
 
     /// <summary>
@@ -73,15 +72,11 @@ namespace EAStyleGuide
     /// <param name="sMsg">Sender message</param>
     public static String GetMailBody(String sFrom, string sMsg, string sPhone, string sName)
     {
-      String MessageBody = String.Empty;
-
-      MessageBody = "From: " + sName + "\n\r" +
-                     "Email: " + sFrom + "\n\r" +
-                     "Phone: " + sPhone + "\n\r" +
-                     "Date: " + DateTime.Now.ToString() + "\n\r" +
-                     "Message: \n\r" + sMsg + "";
-
-      return MessageBody;
+      return "From: " + sName + "\n\r" +
+             "Email: " + sFrom + "\n\r" +
+             "Phone: " + sPhone + "\n\r" +
+             "Date: " + DateTime.Now.ToString() + "\n\r" +
+             "Message: \n\r" + sMsg;
     }
 
   }
